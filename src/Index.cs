@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Index : MonoBehaviour {
+	public int _Index;
+}
