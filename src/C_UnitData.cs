@@ -1,0 +1,5 @@
+// a unit's data: its defence and hit points
+public class C_UnitData {
+	public float mDefen;
+	public float mHp;
+}
