@@ -143,8 +143,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component { }
-	public class MonoBehaviour : Behaviour { }
+	public class MonoBehaviour : Component { }
 
 	// no hierarchy: localPosition is position
 	public class Transform : Component
@@ -216,7 +215,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Vector2
@@ -268,7 +266,7 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 
 	// plays a clip by writing its name
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Console.WriteLine("Sound: " + clip.name); }
 	}

@@ -53,16 +53,12 @@ public class GameTests {
 		Frames(1, 0.6f);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<HomeBullet>());
 		Frames(1, 0.6f);
-		Vector2[] impulses = UnityEngine.Object.FindObjectsOfType<HomeBullet>().Select(bullet => bullet.gameObject.GetComponent<Rigidbody2D>().velocity).ToArray();
+		Vector2[] impulses = UnityEngine.Object.FindObjectsOfType<HomeBullet>().Select(bullet => bullet.gameObject.GetComponent<Rigidbody2D>().velocity).OrderBy(impulse => -impulse.x).ToArray();
 		// from the attack points 1 above the homes, toward units 3 away, by twice the distance
-		float x = 18 / (float)Math.Sqrt(10), y = -6 / (float)Math.Sqrt(10);
-		Assert.Equal(new[] { x, -x }, impulses.Select(impulse => impulse.x).OrderBy(v => -v), new PrecisionComparer());
-		Assert.All(impulses, impulse => Assert.Equal(y, impulse.y, 3));
-	}
-
-	class PrecisionComparer : System.Collections.Generic.IEqualityComparer<float> {
-		public bool Equals (float a, float b) { return Math.Abs(a - b) < 0.001f; }
-		public int GetHashCode (float value) { return 0; }
+		Assert.Equal(2, impulses.Length);
+		Assert.Equal(18 / Math.Sqrt(10), impulses[0].x, 3);
+		Assert.Equal(-18 / Math.Sqrt(10), impulses[1].x, 3);
+		Assert.All(impulses, impulse => Assert.Equal(-6 / Math.Sqrt(10), impulse.y, 3));
 	}
 
 	[Theory]
