@@ -113,7 +113,6 @@ static class Program {
 		}
 		System.Console.WriteLine("Stars: " + stars + ", battle time " + game.gameTime + " s");
 
-		game.gem = 0;
 		GameObject shop = new GameObject("Shop");
 		shop.AddComponent<InAppController>();
 		shop.AddComponent<WindowsShopGem>();
