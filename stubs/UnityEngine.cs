@@ -99,7 +99,6 @@ namespace UnityEngine
 		internal GameObject Clone()
 		{
 			GameObject copy = new GameObject(name + "(Clone)") { tag = tag, activeSelf = activeSelf };
-			copy.transform.localScale = transform.localScale;
 			Dictionary<object, object> copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance) { { this, copy }, { transform, copy.transform } };
 			foreach (Component component in components)
 			{
@@ -150,7 +149,6 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1, 1, 1);
 		public Vector3 localPosition { get { return position; } set { position = value; } }
 	}
 
