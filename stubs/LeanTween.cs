@@ -54,12 +54,11 @@ public static class LeanTween
 			if (tween.pingPong)
 			{
 				ratio %= 2;
-				tween.set(tween.from + (tween.to - tween.from) * (ratio > 1 ? 2 - ratio : ratio));
+				if (ratio > 1) ratio = 2 - ratio;
 			}
-			else if (ratio < 1) tween.set(tween.from + (tween.to - tween.from) * ratio);
-			else
+			tween.set(tween.from + (tween.to - tween.from) * Math.Min(ratio, 1));
+			if (!tween.pingPong && ratio >= 1)
 			{
-				tween.set(tween.to);
 				tweens.Remove(tween);
 				if (tween.onComplete != null) tween.onComplete();
 			}
