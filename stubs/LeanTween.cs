@@ -36,6 +36,8 @@ public static class LeanTween
 		return add(gameObject, transform.position.y, to, time, y => transform.position = new Vector3(transform.position.x, y, transform.position.z));
 	}
 
+	public static void cancel(GameObject gameObject) { tweens.RemoveAll(tween => tween.target == gameObject); }
+
 	static LTDescr add(GameObject target, float from, float to, float time, Action<float> set)
 	{
 		if (!runner) runner = new GameObject("~LeanTween").AddComponent<LeanTweenRunner>().gameObject;
