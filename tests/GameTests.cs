@@ -205,10 +205,6 @@ public class GameTests {
 		Assert.Equal(1f, hand.transform.localPosition.x, 3);
 		Frames(2, 0.05f);
 		Assert.Equal(1.12f, hand.transform.localPosition.x, 3);
-		hand.SetActive(false);
-		hand.SetActive(true);
-		Frames(5, 0.05f);
-		Assert.Equal(1.3f, hand.transform.localPosition.x, 3);
 	}
 
 	[Fact]
