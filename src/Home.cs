@@ -190,17 +190,17 @@ public class Home : MonoBehaviour {
 		{
 			bar_fill_hp.ClipRect = new Rect(bar_fill_hp.ClipRect.x-tmpDamage/maxHp,0,1,1);
 			///spawn
-			Transform hpZombie = PoolManager.Pools["Pool"].Spawn(HpHitPrefab);
-			hpZombie.gameObject.GetComponent<HpHit>().NumberHp = Mathf.RoundToInt(tmpDamage);
-			hpZombie.position = new Vector3(this.gameObject.transform.position.x-0.1f, this.gameObject.transform.position.y + 0.5f, this.gameObject.transform.position.z);
-			hpZombie.rotation = Quaternion.identity;
-			hpZombie.gameObject.GetComponent<HpHit>().reset();
+			Transform hpHit = PoolManager.Pools["Pool"].Spawn(HpHitPrefab);
+			hpHit.gameObject.GetComponent<HpHit>().NumberHp = Mathf.RoundToInt(tmpDamage);
+			hpHit.position = new Vector3(this.gameObject.transform.position.x-0.1f, this.gameObject.transform.position.y + 0.5f, this.gameObject.transform.position.z);
+			hpHit.rotation = Quaternion.identity;
+			hpHit.gameObject.GetComponent<HpHit>().reset();
 			if(!crit){
-				hpZombie.gameObject.GetComponent<HpHit>().dontcrit();
+				hpHit.gameObject.GetComponent<HpHit>().dontcrit();
 			}else{
-				hpZombie.gameObject.GetComponent<HpHit>().crit();
+				hpHit.gameObject.GetComponent<HpHit>().crit();
 			}
-			hpZombie.gameObject.GetComponent<HpHit>().move();
+			hpHit.gameObject.GetComponent<HpHit>().move();
 		}
 	}
 	#endregion
