@@ -118,9 +118,9 @@ public class Home : MonoBehaviour {
                         if (time > 1)
                         {
                             time = 0;
-                            GameObject c = (GameObject)Instantiate(HomeBullet, attackpoint.position, Quaternion.identity);
+                            GameObject bullet = (GameObject)Instantiate(HomeBullet, attackpoint.position, Quaternion.identity);
 
-                            c.GetComponent<Rigidbody2D>().AddForce((target.transform.position - attackpoint.position).normalized * Vector2.Distance(transform.position, target.transform.position) * 2, ForceMode2D.Impulse);
+                            bullet.GetComponent<Rigidbody2D>().AddForce((target.transform.position - attackpoint.position).normalized * Vector2.Distance(transform.position, target.transform.position) * 2, ForceMode2D.Impulse);
                         }
                     }
                     break;
@@ -139,9 +139,9 @@ public class Home : MonoBehaviour {
                         if (time > 1)
                         {
                             time = 0;
-                            GameObject c = (GameObject)Instantiate(HomeBullet, attackpoint.position, Quaternion.identity);
+                            GameObject bullet = (GameObject)Instantiate(HomeBullet, attackpoint.position, Quaternion.identity);
 
-                            c.GetComponent<Rigidbody2D>().AddForce((target.transform.position - attackpoint.position).normalized * Vector2.Distance(transform.position, target.transform.position) * 2, ForceMode2D.Impulse);
+                            bullet.GetComponent<Rigidbody2D>().AddForce((target.transform.position - attackpoint.position).normalized * Vector2.Distance(transform.position, target.transform.position) * 2, ForceMode2D.Impulse);
                         }
                     }
                     break;
