@@ -68,14 +68,14 @@ public class Home : MonoBehaviour {
                         score += (int)((GameManager.instance().currentStage * 25 + 75) * 0.5f * (180 - GameManager.instance().gameTime) / GameManager.instance().gameTime);
                     }
                     
-                    float a = (float)score / (float)(GameManager.instance().currentStage * 1000);
-                    if (a >= 0.8f)
+                    float scoreRatio = (float)score / (GameManager.instance().currentStage * 1000);
+                    if (scoreRatio >= 0.8f)
                     {
                         starAmount = 3;
                     }
                     else
                     {
-                        if (a >= 0.5f)
+                        if (scoreRatio >= 0.5f)
                         {
                             starAmount = 2;
                         }
