@@ -12,45 +12,45 @@ public class HomeBullet : MonoBehaviour {
 		if(coll.gameObject.tag=="Player" || coll.gameObject.tag=="Enemy"){
 			AudioController.Instance.playAudio (AudioController.Instance.hit4);
 			float damage = 0;
-			GameObject player = coll.gameObject;
-			if (player.GetComponent<RedEnemyController>() != null)
+			GameObject unit = coll.gameObject;
+			if (unit.GetComponent<RedEnemyController>() != null)
 			{
-				damage = (100f / (100f + player.GetComponent<RedEnemyController>().DetailEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
+				damage = (100f / (100f + unit.GetComponent<RedEnemyController>().DetailEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
 				damage = damage + Random.Range(damage * -0.1f, damage * 0.1f);
 				coll.gameObject.GetComponent<RedEnemyController>().EnemyHit(0,false, damage);
 				
 			}
 			
-			if (player.GetComponent<AIEnemy>()!= null)
+			if (unit.GetComponent<AIEnemy>()!= null)
 			{
 				
 				
-				damage = (100f / (100f + player.GetComponent<AIEnemy>().DataEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
+				damage = (100f / (100f + unit.GetComponent<AIEnemy>().DataEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
                 damage = damage + Random.Range(damage * -0.1f, damage * 0.1f);
                 coll.gameObject.GetComponent<AIEnemy>().AIEnemyHit(0,false, damage);
 				
 			}
 			
-			if (player.GetComponent<BlueEnemyController>() != null)
+			if (unit.GetComponent<BlueEnemyController>() != null)
 			{
-				damage = (100f / (100f + player.GetComponent<BlueEnemyController>().DetailEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
+				damage = (100f / (100f + unit.GetComponent<BlueEnemyController>().DetailEnemy.mDefen)) * GameManager.instance().currentStage * 10f;
                 damage = damage + Random.Range(damage * -0.1f, damage * 0.1f);
                 coll.gameObject.GetComponent<BlueEnemyController>().EnemyHit(false, damage);
 			}
 
-			if (player.GetComponent<PlayerController>()!= null)
+			if (unit.GetComponent<PlayerController>()!= null)
 			{
-				damage = (100f / (100f + player.GetComponent<PlayerController>().DetailPlayer.mDefen)) * GameManager.instance().currentStage * 10f;
+				damage = (100f / (100f + unit.GetComponent<PlayerController>().DetailPlayer.mDefen)) * GameManager.instance().currentStage * 10f;
 				
                 damage = damage + Random.Range(damage * -0.1f, damage * 0.1f);
                 coll.gameObject.GetComponent<PlayerController>().PlayerHit(damage);
 				
 			}
 			
-			if (player.GetComponent<AIPlayer>()!= null)
+			if (unit.GetComponent<AIPlayer>()!= null)
 			{
 				
-					damage = (100f / (100f + player.GetComponent<AIPlayer>().DataPlayer.mDefen)) * GameManager.instance().currentStage * 10f;
+					damage = (100f / (100f + unit.GetComponent<AIPlayer>().DataPlayer.mDefen)) * GameManager.instance().currentStage * 10f;
 
                 damage = damage + Random.Range(damage * -0.1f, damage * 0.1f);
                 coll.gameObject.GetComponent<AIPlayer>().AIHit(false, damage);
